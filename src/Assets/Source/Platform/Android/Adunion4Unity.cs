@@ -29,7 +29,7 @@ public class Adunion4Unity
 
     //在init中使用反射调用java
 
-    private readonly string AdndroidAdPackageName = "com.sdkcalloct.UnityCallOctOnline";
+    private readonly string AndroidAdClassName = "com.sdkcalloct.UnityCallOctOnline";
     private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
     private readonly string AndroidPayClassName = "paycom.payoctnew.PayCallOctOnline";
 
@@ -43,7 +43,7 @@ public class Adunion4Unity
 
         if (null == mAndroidAdClass)
         {
-            mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+            mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
         }
         if (null == mAndroidPayClass)
         {
@@ -52,9 +52,9 @@ public class Adunion4Unity
 
         if (null == mActivity)
         {
-            using (AndroidJavaClass mPlayer = new AndroidJavaClass(UnityPlayerName))
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass(UnityPlayerName))
             {
-                mActivity = mPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+                mActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             }
         }
 
@@ -76,7 +76,7 @@ public class Adunion4Unity
         GameObject adGameObject = new GameObject();
         adGameObject.name = "AdVedioCallBack";
         SetHandleName(adGameObject.name);
-        var tempAdComponent = adGameObject.AddComponent<AdVedioCallBack>();
+        adGameObject.AddComponent<AdVedioCallBack>();
 
     
     
@@ -87,7 +87,7 @@ public class Adunion4Unity
         {
             mAndroidPayClass.CallStatic("setHandleName", payGameObject.name);
         }
-        var tempPayComponent = payGameObject.AddComponent<AdPayCallback>();
+        payGameObject.AddComponent<AdPayCallback>();
 
     }
 
@@ -220,9 +220,7 @@ public class Adunion4Unity
         //参考时间，通过它可以得到自该时间到正常游戏运行时间的秒数差异
         DateTime baseTime = new DateTime(1970, 1, 1);
 
-        TimeSpan span = DateTime.Now - baseTime;
-        long totalSeconds = span.Ticks / 10000000;
-        return totalSeconds;
+        return (DateTime.Now - baseTime).Ticks / TimeSpan.TicksPerSecond;
     }
 
     /// <summary>
@@ -276,9 +274,9 @@ public class Adunion4Unity
         {
             var fx = Input.GetTouch(0).position.x;
             var fy = Input.GetTouch(0).position.y;
-            bool flag = mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", fx, fy);
-            Debug.Log("+++ CheckInVideoIconArea : x: " + fx + " y: " + fy + "flag: " + flag);
-            return flag;
+            bool clicked = mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", fx, fy);
+            Debug.Log("+++ CheckInVideoIconArea : x: " + fx + " y: " + fy + "flag: " + clicked);
+            return clicked;
         }
         return false;
     }
@@ -361,7 +359,7 @@ public class Adunion4Unity
         int y = 95;
         int width = 289;
         int height = 187;
-        bool flag = true;
+        bool animation = true;
 
         int adsCount = PlayerPrefs.GetInt("ADS_COUNT", 0);
         if (SecurePlayerPrefs.GetString("T90_Stats", "").Contains("<Unlocked>true</Unlocked>")&&adsCount<3)
@@ -384,79 +382,79 @@ public class Adunion4Unity
 
      if (adsCount == 0)
         {
-            ShowVideoIcon("T90VideoIcon3", "14", x, y, width, height, flag);
+            ShowVideoIcon("T90VideoIcon3", "14", x, y, width, height, animation);
         }
         else if (adsCount == 1)
         {
-            ShowVideoIcon("T90VideoIcon2", "14", x, y, width, height, flag);
+            ShowVideoIcon("T90VideoIcon2", "14", x, y, width, height, animation);
         }
         else if (adsCount == 2)
         {
-            ShowVideoIcon("T90VideoIcon1", "14", x, y, width, height, flag);
+            ShowVideoIcon("T90VideoIcon1", "14", x, y, width, height, animation);
         }
         else if (adsCount == 3)
         {
-            ShowVideoIcon("M1VideoIcon5", "14", x, y, width, height, flag);
+            ShowVideoIcon("M1VideoIcon5", "14", x, y, width, height, animation);
         }
         else if (adsCount == 4)
         {
-            ShowVideoIcon("M1VideoIcon4", "14", x, y, width, height, flag);
+            ShowVideoIcon("M1VideoIcon4", "14", x, y, width, height, animation);
         }
         else if (adsCount == 5)
         {
-            ShowVideoIcon("M1VideoIcon3", "14", x, y, width, height, flag);
+            ShowVideoIcon("M1VideoIcon3", "14", x, y, width, height, animation);
         }
         else if (adsCount == 6)
         {
-            ShowVideoIcon("M1VideoIcon2", "14", x, y, width, height, flag);
+            ShowVideoIcon("M1VideoIcon2", "14", x, y, width, height, animation);
         }
         else if (adsCount == 7)
         {
-            ShowVideoIcon("M1VideoIcon1", "14", x, y, width, height, flag);
+            ShowVideoIcon("M1VideoIcon1", "14", x, y, width, height, animation);
         }
         else if (adsCount == 8)
         {
-            ShowVideoIcon("LeopardVideoIcon10", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon10", "14", x, y, width, height, animation);
         }
         else if (adsCount == 9)
         {
-            ShowVideoIcon("LeopardVideoIcon9", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon9", "14", x, y, width, height, animation);
         }
         else if (adsCount == 10)
         {
-            ShowVideoIcon("LeopardVideoIcon8", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon8", "14", x, y, width, height, animation);
         }
         else if (adsCount == 11)
         {
-            ShowVideoIcon("LeopardVideoIcon7", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon7", "14", x, y, width, height, animation);
         }
         else if (adsCount == 12)
         {
-            ShowVideoIcon("LeopardVideoIcon6", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon6", "14", x, y, width, height, animation);
         }
         else if (adsCount == 13)
         {
-            ShowVideoIcon("LeopardVideoIcon5", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon5", "14", x, y, width, height, animation);
         }
         else if (adsCount == 14)
         {
-            ShowVideoIcon("LeopardVideoIcon4", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon4", "14", x, y, width, height, animation);
         }
         else if (adsCount == 15)
         {
-            ShowVideoIcon("LeopardVideoIcon3", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon3", "14", x, y, width, height, animation);
         }
         else if (adsCount == 16)
         {
-            ShowVideoIcon("LeopardVideoIcon2", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon2", "14", x, y, width, height, animation);
         }
         else if (adsCount == 17)
         {
-            ShowVideoIcon("LeopardVideoIcon1", "14", x, y, width, height, flag);
+            ShowVideoIcon("LeopardVideoIcon1", "14", x, y, width, height, animation);
         }
         else if (adsCount == 18)
         {
-            ShowVideoIcon("AddMoneyVideoIcon", "14", x, y, width, height, flag);
+            ShowVideoIcon("AddMoneyVideoIcon", "14", x, y, width, height, animation);
         }
 
         curIconName = "freeTankIcon";
@@ -469,7 +467,7 @@ public class Adunion4Unity
         int y = 82;
         int width = 184;
         int height = 69;
-        bool flag = true;
+        bool animation = true;
 
         int adsCount = PlayerPrefs.GetInt("ADS_COUNT_SKIN", 0);
 
@@ -478,17 +476,17 @@ public class Adunion4Unity
             HiddenVideoIcon();
         }else if (adsCount == 0)
         {
-            ShowVideoIcon("freeSkinIcon3", "14", x, y, width, height, flag);
+            ShowVideoIcon("freeSkinIcon3", "14", x, y, width, height, animation);
             curIconName = "freeSkinIcon";
         }
         else if (adsCount == 1)
         {
-            ShowVideoIcon("freeSkinIcon2", "14", x, y, width, height, flag);
+            ShowVideoIcon("freeSkinIcon2", "14", x, y, width, height, animation);
             curIconName = "freeSkinIcon";
         }
         else if (adsCount == 2)
         {
-            ShowVideoIcon("freeSkinIcon1", "14", x, y, width, height, flag);
+            ShowVideoIcon("freeSkinIcon1", "14", x, y, width, height, animation);
             curIconName = "freeSkinIcon";
         }
         else if (adsCount == 3)
