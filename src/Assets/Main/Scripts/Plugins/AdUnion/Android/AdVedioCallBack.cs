@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using WelbeVel.AI;
 using WelbeVel.Garage;
 using WelbeVel;
@@ -29,7 +28,7 @@ public class AdVedioCallBack : MonoBehaviour
     {
         Debug.Log("+++AdVedioCallBack Awake: ");
         mInstance = this;
-        UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
     public void handleResult(string result)
@@ -257,16 +256,15 @@ public class AdVedioCallBack : MonoBehaviour
         Adunion4Unity.Instance.plusLog("Ship UnLock Name== T90 ,XmlToString== " + SerializeToString.XmlSerializeToString(shipStats));
         SecurePlayerPrefs.SetString("T90_Stats", SerializeToString.XmlSerializeToString(shipStats));
         ZPlayerPrefs.Save();
-        GarageMenu loaded = ItemSelect<GaragePlayer>.GetInstance("Shop") as GarageMenu;
-        if ((UnityEngine.Object)loaded != (UnityEngine.Object)null)
+        GarageMenu shop = ItemSelect<GaragePlayer>.GetInstance("Shop") as GarageMenu;
+        if (shop != null)
         {
-            List<GaragePlayer> items = loaded.Items;
             //获得解锁T90坦克的索引
-            int num = items.FindIndex((GaragePlayer x) => ((CharacterShip)x).ShipID == "T90");
-            if (num != -1)
+            int index = shop.Items.FindIndex((GaragePlayer x) => ((CharacterShip)x).ShipID == "T90");
+            if (index != -1)
             {
-                loaded.ItemPurchased(num);
-                ((CharacterShip)loaded.Items[num]).ShipStatsChanged();
+                shop.ItemPurchased(index);
+                ((CharacterShip)shop.Items[index]).ShipStatsChanged();
             }
         }
     }
@@ -277,16 +275,15 @@ public class AdVedioCallBack : MonoBehaviour
         Adunion4Unity.Instance.plusLog("Ship UnLock Name== M1_Abram ,XmlToString== " + SerializeToString.XmlSerializeToString(shipStats));
         SecurePlayerPrefs.SetString("M1_Abram_Stats", SerializeToString.XmlSerializeToString(shipStats));
         ZPlayerPrefs.Save();
-        GarageMenu loaded = ItemSelect<GaragePlayer>.GetInstance("Shop") as GarageMenu;
-        if ((UnityEngine.Object)loaded != (UnityEngine.Object)null)
+        GarageMenu shop = ItemSelect<GaragePlayer>.GetInstance("Shop") as GarageMenu;
+        if (shop != null)
         {
-            List<GaragePlayer> items = loaded.Items;
             //获得解锁M1坦克的索引
-            int num = items.FindIndex((GaragePlayer x) => ((CharacterShip)x).ShipID == "M1_Abram");
-            if (num != -1)
+            int index = shop.Items.FindIndex((GaragePlayer x) => ((CharacterShip)x).ShipID == "M1_Abram");
+            if (index != -1)
             {
-                loaded.ItemPurchased(num);
-                ((CharacterShip)loaded.Items[num]).ShipStatsChanged();
+                shop.ItemPurchased(index);
+                ((CharacterShip)shop.Items[index]).ShipStatsChanged();
             }
         }
     }
@@ -297,16 +294,15 @@ public class AdVedioCallBack : MonoBehaviour
         Adunion4Unity.Instance.plusLog("Ship UnLock Name== Leopard ,XmlToString== " + SerializeToString.XmlSerializeToString(shipStats));
         SecurePlayerPrefs.SetString("Leopard_Stats", SerializeToString.XmlSerializeToString(shipStats));
         ZPlayerPrefs.Save();
-        GarageMenu loaded = ItemSelect<GaragePlayer>.GetInstance("Shop") as GarageMenu;
-        if ((UnityEngine.Object)loaded != (UnityEngine.Object)null)
+        GarageMenu shop = ItemSelect<GaragePlayer>.GetInstance("Shop") as GarageMenu;
+        if (shop != null)
         {
-            List<GaragePlayer> items = loaded.Items;
             //获得解锁Leopard坦克的索引
-            int num = items.FindIndex((GaragePlayer x) => ((CharacterShip)x).ShipID == "Leopard");
-            if (num != -1)
+            int index = shop.Items.FindIndex((GaragePlayer x) => ((CharacterShip)x).ShipID == "Leopard");
+            if (index != -1)
             {
-                loaded.ItemPurchased(num);
-                ((CharacterShip)loaded.Items[num]).ShipStatsChanged();
+                shop.ItemPurchased(index);
+                ((CharacterShip)shop.Items[index]).ShipStatsChanged();
             }
         }
     }
